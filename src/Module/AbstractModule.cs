@@ -11,10 +11,7 @@ using SupportLibrary.Forms;
 
 using Communication.Module;
 using Communication.Function;
-using Communication.Exceptions;
 using Communication.Mainframe;
-
-using Monitors;
 
 using AccessPermissionManager;
 

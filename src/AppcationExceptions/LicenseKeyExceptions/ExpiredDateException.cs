@@ -1,0 +1,11 @@
+using System;
+
+namespace AppcationExceptions.LicenseKeyExceptions
+{
+    /// <summary>
+    /// The licence key has expired: thrown by the licence check.
+    /// </summary>
+    public class ExpiredDateException : Exception
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Entities
+{
+    /// <summary>
+    /// The signed-in user, handed out by the host's getUser.
+    /// </summary>
+    public class UserEntity
+    {
+    }
+}
