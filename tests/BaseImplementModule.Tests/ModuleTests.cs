@@ -255,7 +255,7 @@ namespace BaseImplementModule.Tests
             int reShown = form.ReShown;
             form.CreateOnReShowEvent();
             Assert.Equal(reShown, form.ReShown);
-            Assert.Equal(0, module.FormSpaceHolder.FormContainer.Count);
+            Assert.Empty(module.FormSpaceHolder.FormContainer);
             Assert.False(module.FormSpaceHolder.Visible);
             Assert.False(module.ModuleMenuHandle.Visible);
         }
