@@ -156,18 +156,21 @@ namespace PanelControl.Controls.Windows
                 {
                     g.FillRectangle(brush, band);
                 }
-                int textTop = 2;
+                int textTop = 0;
                 if (PanelIconVisible && PanelIcon != null)
                 {
                     g.DrawImage(PanelIcon, 2, 2, CaptionHeight - 4, CaptionHeight - 4);
                     textTop = CaptionHeight;
                 }
                 g.TextRenderingHint = TextAntialias ? TextRenderingHint.AntiAlias : TextRenderingHint.SystemDefault;
-                using (StringFormat format = new StringFormat(StringFormatFlags.DirectionVertical))
                 using (SolidBrush textBrush = new SolidBrush(ForeColor))
                 {
-                    g.DrawString(CaptionText, Font, textBrush,
-                        new RectangleF(0, textTop, CaptionHeight, face.Height - textTop), format);
+                    //chu doc tu duoi len
+                    GraphicsState state = g.Save();
+                    g.TranslateTransform(0, face.Height);
+                    g.RotateTransform(-90);
+                    g.DrawString(CaptionText, Font, textBrush, new RectangleF(2, 0, face.Height - textTop, CaptionHeight));
+                    g.Restore(state);
                 }
             }
 
