@@ -1107,8 +1107,8 @@ namespace BaseImplementModule.Commons.Module
             iform.Function = afunc;
 
             // A form whose FunctionID matches no function in this module is created and then
-            // dropped without being shown.
-            if (afunc == null) return;
+            // disposed without being shown.
+            if (afunc == null) { if (obj is IDisposable) ((IDisposable)obj).Dispose(); return; }
             if (!afunc.InitStartFunction(iform.FunctionID))
             {
                 if (Mainframe.getUser() == null)
@@ -1118,6 +1118,7 @@ namespace BaseImplementModule.Commons.Module
                 }
                 else ExMessageBox.Show("Bạn không có quền thực hiện chức năng " + afunc.FunctionName + 
                     " này!", "Nha khoa số", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                if (obj is IDisposable) ((IDisposable)obj).Dispose();
                 return;
             }
 
@@ -1161,15 +1162,16 @@ namespace BaseImplementModule.Commons.Module
                         dialog.ReLoadData();
                     }
                 }
+                newform.Dispose();
             }
             else
             {
                 BaseForm newform = obj as BaseForm;
                 if (newform == null) return;
 
-                // When the previous function refuses to let go, the new form is discarded before
+                // When the previous function refuses to let go, the new form is disposed before
                 // LoadData runs.
-                if (!unactivePrevFunction(iform)) return;
+                if (!unactivePrevFunction(iform)) { newform.Dispose(); return; }
                 iform.LoadData();
 
                 if (currentForm != null) currentForm.Hide();
@@ -1186,14 +1188,13 @@ namespace BaseImplementModule.Commons.Module
         }
 
         /// <summary>
-        /// Runs on the finalizer thread and calls into WinForms objects and a forced collection
-        /// there.
+        /// Runs on the finalizer thread, so it only drops references: the window controls are
+        /// left to their owner's thread and no collection is forced there.
         /// </summary>
         ~AbstractModule()
         {
             if (FormSpaceHolder != null)
             {
-                FormSpaceHolder.clearForms();
                 FormSpaceHolder = null;
             }
 
@@ -1219,8 +1220,6 @@ namespace BaseImplementModule.Commons.Module
             }
 
             moduleMenuHandle = null;
-
-            GC.Collect();
         }
 
         #endregion

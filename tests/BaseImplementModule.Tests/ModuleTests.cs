@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using System.Windows.Forms;
 
 using AccessPermissionManager;
@@ -292,6 +293,29 @@ namespace BaseImplementModule.Tests
                 Assert.Empty(box.Texts);
             }
             AssertHandedBack(form);
+        }
+
+        [Fact]
+        public void ADroppedModuleLeavesItsControlsToTheWindowThread()
+        {
+            int windowThread = Thread.CurrentThread.ManagedThreadId;
+            bool disposedElsewhere = false;
+            WeakReference dropped = null;
+            Thread maker = new Thread(delegate()
+            {
+                TestModule unused = new TestModule();
+                UserControl child = new UserControl();
+                child.Disposed += delegate { disposedElsewhere = Thread.CurrentThread.ManagedThreadId != windowThread; };
+                unused.FormSpaceHolder.addControl(child);
+                dropped = new WeakReference(unused);
+            });
+            maker.Start();
+            maker.Join();
+
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(dropped.IsAlive);
+            Assert.False(disposedElsewhere);
         }
 
         [Fact]
