@@ -1193,10 +1193,7 @@ namespace BaseImplementModule.Commons.Module
         /// </summary>
         ~AbstractModule()
         {
-            if (FormSpaceHolder != null)
-            {
-                FormSpaceHolder = null;
-            }
+            FormSpaceHolder = null;
 
             if (ListFunction != null)
             {
