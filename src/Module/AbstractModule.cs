@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Threading;
 using System.Windows.Forms;
 using System.Drawing;
 
@@ -44,110 +43,11 @@ namespace BaseImplementModule.Commons.Module
         public abstract string ModuleID { get; }
 
         #region ManageFunctionEvent
-        /// <summary>
-        /// Event backing fields are updated with a compare-and-swap loop, so concurrent subscribe
-        /// and unsubscribe calls never lose a handler. Raising code reads the field directly.
-        /// </summary>
-        private EventHandler OnActiveModuleEvent = null;
-        public event EventHandler OnActiveModule
-        {
-            add
-            {
-                EventHandler oldHandler;
-                EventHandler newHandler;
-                EventHandler current = OnActiveModuleEvent;
+        public event EventHandler OnActiveModule;
 
-                do
-                {
-                    oldHandler = current;
-                    newHandler = (EventHandler) Delegate.Combine(oldHandler, value);
-                    // If another thread replaced the delegate after it was read, the exchange
-                    // returns that newer value and the loop retries with it.
-                    current = Interlocked.CompareExchange(ref OnActiveModuleEvent, newHandler, oldHandler);
-                }
-                while (current != oldHandler);
-            }
-            remove
-            {
-                EventHandler oldHandler;
-                EventHandler newHandler;
-                EventHandler current = OnActiveModuleEvent;
+        public event EventHandler OnActiveFunction;
 
-                do
-                {
-                    oldHandler = current;
-                    newHandler = (EventHandler)Delegate.Remove(oldHandler, value);
-                    current = Interlocked.CompareExchange(ref OnActiveModuleEvent, newHandler, oldHandler);
-                }
-                while (current != oldHandler);
-            }
-        }
-
-        private EventHandler OnActiveFunctionEvent = null;
-        public event EventHandler OnActiveFunction
-        {
-            add
-            {
-                EventHandler oldHandler;
-                EventHandler newHandler;
-                EventHandler current = OnActiveFunctionEvent;
-
-                do
-                {
-                    oldHandler = current;
-                    newHandler = (EventHandler)Delegate.Combine(oldHandler, value);
-                    current = Interlocked.CompareExchange(ref OnActiveFunctionEvent, newHandler, oldHandler);
-                }
-                while (current != oldHandler);
-            }
-            remove
-            {
-                EventHandler oldHandler;
-                EventHandler newHandler;
-                EventHandler current = OnActiveFunctionEvent;
-
-                do
-                {
-                    oldHandler = current;
-                    newHandler = (EventHandler)Delegate.Remove(oldHandler, value);
-                    current = Interlocked.CompareExchange(ref OnActiveFunctionEvent, newHandler, oldHandler);
-                }
-                while (current != oldHandler);
-            }
-        }
-
-        private EventHandler OnUnActiveFunctionEvent = null;
-        public event EventHandler OnUnActiveFunction
-        {
-            add
-            {
-                EventHandler oldHandler;
-                EventHandler newHandler;
-                EventHandler current = OnUnActiveFunctionEvent;
-
-                do
-                {
-                    oldHandler = current;
-                    newHandler = (EventHandler)Delegate.Combine(oldHandler, value);
-                    current = Interlocked.CompareExchange(ref OnUnActiveFunctionEvent, newHandler, oldHandler);
-                }
-                while (current != oldHandler);
-            }
-            remove
-            {
-                EventHandler oldHandler;
-                EventHandler newHandler;
-                EventHandler current = OnUnActiveFunctionEvent;
-
-                do
-                {
-                    oldHandler = current;
-                    newHandler = (EventHandler)Delegate.Remove(oldHandler, value);
-                    current = Interlocked.CompareExchange(ref OnUnActiveFunctionEvent, newHandler, oldHandler);
-                }
-                while (current != oldHandler);
-            }
-        }
+        public event EventHandler OnUnActiveFunction;
 
         #endregion
 
@@ -831,10 +731,10 @@ namespace BaseImplementModule.Commons.Module
 
             // OnActiveModule fires here on every call, and ActiveModule has already raised it once
             // when switching, so subscribers can see it twice.
-            if (OnActiveModuleEvent != null)
+            if (OnActiveModule != null)
             {
                 EventArgs e = new EventArgs();
-                OnActiveModuleEvent(this, e);
+                OnActiveModule(this, e);
             }
 
             startticks = DateTime.Now.Ticks - startticks;
@@ -873,10 +773,10 @@ namespace BaseImplementModule.Commons.Module
 
             Mainframe.setCaptionWindow(ModuleName);
 
-            if (OnActiveModuleEvent != null)
+            if (OnActiveModule != null)
             {
                 EventArgs e = new EventArgs();
-                OnActiveModuleEvent(this, e);
+                OnActiveModule(this, e);
             }
 
             return true;
@@ -981,9 +881,9 @@ namespace BaseImplementModule.Commons.Module
                 // First activation fires only OnActiveFunction, because there is no previous
                 // function to deactivate.
                 currentFunction = iform.Function;
-                if (OnActiveFunctionEvent != null)
+                if (OnActiveFunction != null)
                 {
-                    OnActiveFunctionEvent(this.currentFunction, new EventArgs());
+                    OnActiveFunction(this.currentFunction, new EventArgs());
                 }
                 return true;
             }
@@ -997,14 +897,14 @@ namespace BaseImplementModule.Commons.Module
             {
                 if (!currentFunction.UnActive()) return false;
 
-                if (OnUnActiveFunctionEvent != null)
+                if (OnUnActiveFunction != null)
                 {
-                    OnUnActiveFunctionEvent(this.currentFunction, new EventArgs());
+                    OnUnActiveFunction(this.currentFunction, new EventArgs());
                 }
                 currentFunction = iform.Function;
-                if (OnActiveFunctionEvent != null)
+                if (OnActiveFunction != null)
                 {
-                    OnActiveFunctionEvent(this.currentFunction, new EventArgs());
+                    OnActiveFunction(this.currentFunction, new EventArgs());
                 }
                 return true;
             }
