@@ -683,7 +683,6 @@ namespace BaseImplementModule.Commons.Module
 
         public bool activeWithFunction(string funcId)
         {
-            long startticks = DateTime.Now.Ticks;
             if (!checkLicenseKey()) return false;
 
             AbsFunction function = getFunctionWithId(funcId);
@@ -811,12 +810,10 @@ namespace BaseImplementModule.Commons.Module
 
             if (ListMenu != null)
             {
-                System.Windows.Forms.MenuItem funcmenu = null;
                 for (int i = 0; i < ListMenu.Count; i++)
                 {
-                    funcmenu = ListMenu[i];
-                    funcmenu.Enabled = enable;
-                    funcmenu.Visible = enable;
+                    ListMenu[i].Enabled = enable;
+                    ListMenu[i].Visible = enable;
                 }
             }
         }
@@ -833,14 +830,10 @@ namespace BaseImplementModule.Commons.Module
         {
             if (ListToolBarButton != null)
             {
-                Button button = null;
                 for (int i = 0; i < ListToolBarButton.Count; i++)
                 {
-                    // Relies on ModuleToolBarButton deriving from Button. Any other type throws
-                    // InvalidCastException.
-                    button = (Button)ListToolBarButton[i];
-                    button.Enabled = enable;
-                    button.Visible = enable;
+                    ListToolBarButton[i].Enabled = enable;
+                    ListToolBarButton[i].Visible = enable;
                 }
             }
         }
@@ -851,7 +844,7 @@ namespace BaseImplementModule.Commons.Module
                 Button button = null;
                 for (int i = 0; i < ListToolBarButton.Count; i++)
                 {
-                    button = (Button)ListToolBarButton[i];
+                    button = ListToolBarButton[i];
                     button.Enabled = false;
                     button.Visible = false;
                     button.BackColor = Mainframe.getToolBarButtonColor();
