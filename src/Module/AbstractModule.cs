@@ -577,7 +577,7 @@ namespace BaseImplementModule.Commons.Module
                     return ActiveFunction(this.ListFunction[i].FunctionID);
                 }
             }
-            throw new Exception("Bạn không có quyền thực hiện chức năng này!");
+            throw new Exception(Constants.Not_ExitstFunction_Run_Able);
         }
 
         /// <summary>
