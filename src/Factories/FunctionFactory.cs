@@ -17,14 +17,14 @@ namespace BaseImplementModule.Commons.Factories
             Assembly assembly = module.GetType().Assembly;
             // GetTypes never returns null; a type that fails to load throws
             // ReflectionTypeLoadException instead.
-            System.Type[] typs = assembly.GetTypes();
+            System.Type[] types = assembly.GetTypes();
             List<AbsFunction> funcs = new List<AbsFunction>();
-            if (typs == null) return funcs;
+            if (types == null) return funcs;
             Type type=null;
             AbsFunction module_function=null;
-            for (int i = 0; i < typs.Length; i++)
+            for (int i = 0; i < types.Length; i++)
             {
-                type = typs[i];
+                type = types[i];
                 // Only direct subclasses of AbsFunction match; deeper subclasses are skipped.
                 if (type.BaseType == typeof(BaseImplementModule.Commons.Functions.AbsFunction))
                 {

@@ -31,7 +31,7 @@ namespace BaseImplementModule.Commons.Module
     /// </summary>
     public abstract class AbstractModule : IModule
     {
-        #region MyRegion
+        #region Member
         private readonly Color formBackColor = Color.WhiteSmoke;
         #endregion
 
@@ -271,13 +271,13 @@ namespace BaseImplementModule.Commons.Module
         public List<Entities.FunctionEntity> getListFunctionInfos()
         {
             List<Entities.FunctionEntity> list = new List<Entities.FunctionEntity>();
-            Entities.FunctionEntity a = null;
+            Entities.FunctionEntity functionInfo = null;
             if (ListFunction == null) return list;
             for (int i = 0; i < ListFunction.Count; i++)
             {
-                a = new Entities.FunctionEntity();
-                a.Id = ListFunction[i].FunctionID;
-                list.Add(a);
+                functionInfo = new Entities.FunctionEntity();
+                functionInfo.Id = ListFunction[i].FunctionID;
+                list.Add(functionInfo);
             }
             return list;
         }
